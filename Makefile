@@ -10,7 +10,7 @@ DBusListener.exe: NDesk.DBus.dll src/*.cs
 
 Tests.dll: DBusListener.exe tests/*.cs
 	mcs -target:library -out:$@ -r:DBusListener.exe -r:NDesk.DBus.dll $(DBUS) \
-		-r:$(shell pkg-config --variable=pkglibdir nunit)/nunit.framework-2.6.3/nunit.framework.dll tests/*.cs
+		$(shell pkg-config --libs nunit) tests/*.cs
 
 check: Tests.dll
 	dbus-run-session -- nunit-console -nologo Tests.dll
