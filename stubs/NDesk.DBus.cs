@@ -24,17 +24,8 @@ namespace NDesk.DBus
 
 	public class Bus
 	{
-		static Bus session;
+		public static readonly Bus Session = new Bus { real = global::DBus.Bus.Session };
 		global::DBus.Bus real;
-
-		public static Bus Session
-		{
-			get {
-				if (session == null)
-					session = new Bus { real = global::DBus.Bus.Session };
-				return session;
-			}
-		}
 
 		public RequestNameReply RequestName (string name)
 		{
