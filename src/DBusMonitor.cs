@@ -91,13 +91,13 @@ namespace DBusListener
 
 		public Dictionary<string,string> GetMenu(string text)
 		{
-			Dictionary<string,string> foo = new Dictionary<string,string>();
+			Dictionary<string,string> menu = new Dictionary<string,string>();
 
 			SendMessage(String.Format("GetMenu is called from {0}", text));
-			foo.Add("MenuItem1", "ID1");
-			foo.Add("MenuItem2", "ID2");
-			foo.Add("MenuItem3", "ID3");
-			return foo;
+			menu.Add("MenuItem1", "ID1");
+			menu.Add("MenuItem2", "ID2");
+			menu.Add("MenuItem3", "ID3");
+			return menu;
 
 		}
 
