@@ -27,18 +27,18 @@ namespace DBusListener
 			VBox vbox1 = new VBox ();
 			window.Add (vbox1);
 			
-			Button button1 = new Button("Initialize DBus Object");
-			button1.Clicked += new EventHandler (OnButtonListenClicked);
-			vbox1.PackStart(button1);
-			((Box.BoxChild)(vbox1 [button1])).Expand = false;
-			((Box.BoxChild)(vbox1 [button1])).Fill = false;
+			Button buttonListen = new Button("Initialize DBus Object");
+			buttonListen.Clicked += new EventHandler (OnButtonListenClicked);
+			vbox1.PackStart(buttonListen);
+			((Box.BoxChild)(vbox1 [buttonListen])).Expand = false;
+			((Box.BoxChild)(vbox1 [buttonListen])).Fill = false;
 				
-			Button button2 = new Button ("Send Message");
-			button2.Clicked += new EventHandler (OnButtonSendClicked);
+			Button buttonSend = new Button ("Send Message");
+			buttonSend.Clicked += new EventHandler (OnButtonSendClicked);
 			
-			vbox1.PackStart(button2);
-			((Box.BoxChild)(vbox1 [button2])).Expand = false;
-			((Box.BoxChild)(vbox1 [button2])).Fill = false;
+			vbox1.PackStart(buttonSend);
+			((Box.BoxChild)(vbox1 [buttonSend])).Expand = false;
+			((Box.BoxChild)(vbox1 [buttonSend])).Fill = false;
 
 			ScrolledWindow scrolledwindow1 = new ScrolledWindow ();
 			vbox1.PackStart (scrolledwindow1);
